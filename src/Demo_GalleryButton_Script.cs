@@ -1,0 +1,68 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Stand that hands its Weapon prefab to the player's WeaponHolder when Use is pressed inside its
+/// trigger.
+/// </summary>
+[Serializable]
+public class Demo_GalleryButton_Script : MonoBehaviour
+{
+	public GameObject WeaponHolder;
+
+	private bool PlayerInTrigger;
+
+	public GameObject Weapon;
+
+	public virtual void Start()
+	{
+		FindWeaponHolder();
+	}
+
+	/// <summary>
+	/// Any collider in the trigger counts, not only the player's.
+	/// </summary>
+	public virtual void OnTriggerStay(Collider Player)
+	{
+		PlayerInTrigger = true;
+	}
+
+	public virtual void OnTriggerExit(Collider Player)
+	{
+		// Leaving the trigger clears the flag, even if another collider is still inside.
+		PlayerInTrigger = false;
+	}
+
+	public virtual void Update()
+	{
+		bool flag = true;
+		if (Input.GetButtonDown("Use") && PlayerInTrigger == flag)
+		{
+			// Removes the previously given weapon by name. Only the first "Weps" found is
+			// destroyed, so the new container must take the same name.
+			UnityEngine.Object.Destroy(GameObject.Find("Weps"));
+			GameObject gameObject = new GameObject();
+			gameObject.name = "Weps";
+			// Parenting first and then copying the world pose gives the container a zero local
+			// offset under the holder.
+			gameObject.transform.parent = WeaponHolder.transform;
+			gameObject.transform.position = WeaponHolder.transform.position;
+			gameObject.transform.rotation = WeaponHolder.transform.rotation;
+			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Weapon, gameObject.transform.position, gameObject.transform.rotation);
+			gameObject2.transform.parent = gameObject.transform;
+		}
+	}
+
+	public virtual void FindWeaponHolder()
+	{
+		// Cached once at Start. Rigs spawned later by the set switch are not found again, so the
+		// reference can point at a destroyed holder and throw on the next Use.
+		WeaponHolder = GameObject.Find("WeaponHolder");
+	}
+
+	public virtual void Main()
+	{
+	}
+}
