@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,55 @@ public abstract class SceneTest
 
 	protected static AudioClip Clip(string name, float length = 0.5f) => new AudioClip { name = name, length = length };
 
+	/// <summary>
+	/// A target tagged Enemy, as a level holds one: a box, BM_Health_System with its sound source,
+	/// hurt, heal and death sounds, and an Animation with the Hit_Animation1 and Death clips.
+	/// </summary>
+	protected static BM_Health_System Target(float x = 0, float y = 0, float z = 0)
+	{
+		GameObject target = Make("Target", x, y, z);
+		target.tag = "Enemy";
+		target.layer = 8;
+		Box(target);
+		Animation animation = target.AddComponent<Animation>();
+		animation.AddClip(new AnimationClip { length = 0.3f }, "Hit_Animation1");
+		animation.AddClip(new AnimationClip { length = 1 }, "Death");
+		BM_Health_System health = target.AddComponent<BM_Health_System>();
+		health.SoundSource = target.AddComponent<AudioSource>();
+		health.AnimationsObject = animation;
+		health.HurtSound1 = Clip("Hurt");
+		health.HealSound1 = Clip("Heal");
+		health.DeathSound1 = Clip("Death");
+		return health;
+	}
+
+	protected static void Damage(Component target, float amount, float type = 0)
+	{
+		target.gameObject.SendMessage("ApplyDamage", new Vector2(amount, type), SendMessageOptions.DontRequireReceiver);
+	}
+
+	protected static GameObject Prefab(string name)
+	{
+		GameObject prefab = Make(name);
+		Host.MarkPrefab(prefab);
+		return prefab;
+	}
+
+	/// <summary>How many live objects have this name.</summary>
+	protected static int Count(string name) => Host.Objects.Count(o => o.name == name);
+
 	/// <summary>How many lines start so: "sound: Hurt" counts the hurt sounds.</summary>
 	protected static int Lines(string start) => Host.Lines.Count(line => line.StartsWith(start));
+}
+
+/// <summary>A receiver of the messages that the scripts send, counting them.</summary>
+public class Recorder : MonoBehaviour
+{
+	public int Hits;
+	public int Deaths;
+	public List<Vector2> Packs = new List<Vector2>();
+
+	public virtual void Hit() => Hits++;
+	public virtual void Death() => Deaths++;
+	public virtual void ApplyDamage(Vector2 pack) => Packs.Add(pack);
 }
