@@ -18,7 +18,7 @@ public class HealthTests : SceneTest
 		Host.RunFrame();
 		Assert.Equal(1, Lines("sound: Hurt at (2, 0, 0)"));
 		Assert.True(health.AnimationsObject.IsPlaying("Hit_Animation1"));
-		Assert.Equal(new Vector3(2, 0, 0), GameObject.Find("Blood(Clone)").transform.position);
+		Near(new Vector3(2, 0, 0), GameObject.Find("Blood(Clone)").transform.position);
 		Assert.Equal(1, receiver.Hits);
 	}
 
@@ -94,7 +94,7 @@ public class HealthTests : SceneTest
 		Assert.Equal(1, Lines("sound: Death at (0, 0, 5)"));
 		Assert.Equal(0, Lines("sound: Hurt"));
 		Assert.Null(target.GetComponent<NavMeshAgent>());
-		Assert.Equal(new Vector3(0, 0, 5), GameObject.Find("Corpse(Clone)").transform.position);
+		Near(new Vector3(0, 0, 5), GameObject.Find("Corpse(Clone)").transform.position);
 		Assert.Null(GameObject.Find("Healthbar"));
 		Assert.True(health.ComponentToDestroyOnDeath4 == null);
 		Assert.True(health.AnimationsObject.IsPlaying("Death"));

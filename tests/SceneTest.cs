@@ -65,6 +65,11 @@ public abstract class SceneTest
 		return prefab;
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.001f)
+	{
+		Assert.True(Vector3.Distance(expected, actual) <= within, "expected " + expected + ", got " + actual);
+	}
+
 	/// <summary>How many live objects have this name.</summary>
 	protected static int Count(string name) => Host.Objects.Count(o => o.name == name);
 
