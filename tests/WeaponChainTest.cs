@@ -21,3 +21,24 @@ public class WeaponChainTest : SceneTest
 		Assert.True(target == null);
 	}
 }
+
+public class WeaponTests : SceneTest
+{
+	[Fact]
+	public void TheWeaponFiresOneShotAnIntervalFromItsFirePoint()
+	{
+		GameObject gun = Make("Gun", 0, 1, 0);
+		GameObject muzzle = Make("Muzzle", 0, 1.5f, 1);
+		muzzle.transform.parent = gun.transform;
+		BM_Weapon_System weapon = gun.AddComponent<BM_Weapon_System>();
+		weapon.PrimaryAttack = Prefab("Shot");
+		weapon.FirePoint = muzzle.transform;
+		weapon.PrimaryInterval = 0.5f;
+		gun.AddComponent<DEMO_AutoFire_script>().Weapon_System = weapon;
+		Host.RunFrame();
+		Assert.Equal(1, Count("Shot(Clone)"));
+		Near(new Vector3(0, 1.5f, 1), GameObject.Find("Shot(Clone)").transform.position);
+		Host.Run(1.98f);
+		Assert.Equal(4, Count("Shot(Clone)"));
+	}
+}
