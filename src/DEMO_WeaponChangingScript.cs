@@ -146,10 +146,6 @@ public class DEMO_WeaponChangingScript : MonoBehaviour
 		// anything.
 		if (ThisIsFPS && TempWN != WN)
 		{
-			// Set before wrapping, so the wrapped value differs from TempWN. The next frame
-			// therefore runs this block again with the same slot, and the weapon is destroyed and
-			// spawned a second time.
-			TempWN = WN;
 			// Wraps the range 1..8 at both ends: up from 8 goes to 9, then 1; down from 1 goes to
 			// 0, then 8.
 			if (WN > 8)
@@ -160,6 +156,8 @@ public class DEMO_WeaponChangingScript : MonoBehaviour
 			{
 				WN = 8;
 			}
+			// Set after wrapping, so the next frame sees no change and spawns nothing again.
+			TempWN = WN;
 			if (WN == 1)
 			{
 				// Clears every child of the holder before the new weapon is attached, so only one
@@ -380,7 +378,6 @@ public class DEMO_WeaponChangingScript : MonoBehaviour
 		// Same flow as the FPS branch, but the range is 1..6 and only the TPS indicators change.
 		if (ThisIsTPS && TempWN != WN)
 		{
-			TempWN = WN;
 			// Up from 6 goes to 1; down from 1 goes to 6.
 			if (WN > 6)
 			{
@@ -390,6 +387,7 @@ public class DEMO_WeaponChangingScript : MonoBehaviour
 			{
 				WN = 6;
 			}
+			TempWN = WN;
 			if (WN == 1)
 			{
 				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.transform);
