@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 [System.Serializable]
@@ -27,8 +26,5 @@ public class BM_Weapon_System : MonoBehaviour
 		Instantiate(PrimaryAttack, Origin.position, Origin.rotation);
 		yield return new WaitForSeconds(PrimaryInterval);
 		PrimaryCoolingDown = false;
-	}
-	public virtual void Main()
-	{
 	}
 }

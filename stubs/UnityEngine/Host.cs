@@ -151,6 +151,7 @@ namespace UnityEngine
 			foreach (GameObject o in Objects.ToArray())
 			{
 				o.destroyed = true;
+				o.components.ForEach(part => part.destroyed = true);
 			}
 			Objects.Clear();
 			routines.Clear();
@@ -252,9 +253,9 @@ namespace UnityEngine
 					b.StartCoroutine(routine);
 				}
 			}
-			catch (TargetInvocationException e)
+			catch (Exception e)
 			{
-				Report(e.InnerException);
+				Report(e is TargetInvocationException thrown ? thrown.InnerException : e);
 			}
 			return true;
 		}
