@@ -118,7 +118,7 @@ namespace UnityEngine
 		}
 
 		// Enabled colliders of active objects, on the mask's layers.
-		static IEnumerable<Collider> Colliders(int layerMask)
+		static Collider[] Colliders(int layerMask)
 		{
 			return Host.Objects.Where(o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0)
 				.SelectMany(o => o.components.OfType<Collider>().Where(c => c.enabled)).ToArray();
@@ -180,7 +180,7 @@ namespace UnityEngine
 					body.position = body.position + body.velocity * Time.fixedDeltaTime;
 				}
 			}
-			Collider[] all = Colliders(~0).ToArray();
+			Collider[] all = Colliders(~0);
 			var now = new HashSet<(Collider, Collider)>();
 			var messages = new List<(Collider, Collider, string)>();
 			for (int i = 0; i < all.Length; i++)
