@@ -324,7 +324,6 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
             if (UnityEngine.Physics.Raycast (AttackOrigin.position, AttackOrigin.forward, out ray, Range, SimEnviroment.value) == true) {
                 obj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate (MissSparks, ray.point, transform.rotation);
                 obj.transform.LookAt (transform);
-            }
             if (HasEviromentHitSounds == true) {
                 // Same exclusive-bound selection of up to five environment clips, played at the
                 // hitscan point.
@@ -354,6 +353,7 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                         UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound5, ray.point);
                     }
                 }
+            }
             }
         }
     }

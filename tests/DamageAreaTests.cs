@@ -88,6 +88,9 @@ public class DamageAreaTests : SceneTest
 		area.SimulateEnviromentHit = true;
 		area.SimEnviroment = 1 << 10;
 		area.MissSparks = Prefab("Sparks");
+		area.HasEviromentHitSounds = true;
+		area.MaxEnviromentHitSounds = 1;
+		area.EnviromentHitSound1 = Clip("Clang");
 		area.SoundSource = area.gameObject.AddComponent<AudioSource>();
 		area.SpawnSound = Clip("Boom");
 		area.ConstantSound = Clip("Hum", 0.2f);
@@ -96,9 +99,18 @@ public class DamageAreaTests : SceneTest
 		GameObject wall = Make("Wall", 0, 0, 4);
 		wall.layer = 10;
 		Box(wall);
+		BM_Damage_Area_System miss = Area();
+		miss.SimulateEnviromentHit = true;
+		miss.SimEnviroment = 1 << 10;
+		miss.HasEviromentHitSounds = true;
+		miss.MaxEnviromentHitSounds = 1;
+		miss.EnviromentHitSound1 = Clip("Clang");
+		miss.transform.position = new Vector3(10, 0, 0);
 		Host.RunFrame();
 		Assert.Equal(1, Lines("sound: Boom"));
 		Near(new Vector3(0, 0, 3.5f), GameObject.Find("Sparks(Clone)").transform.position);
+		Assert.Equal(1, Lines("sound: Clang"));
+		Assert.Equal(1, Lines("sound: Clang at (0, 0, 3.5)"));
 		Host.Run(0.98f);
 		Assert.True(area != null);
 		Assert.Equal(5, Lines("sound: Hum"));
