@@ -233,7 +233,7 @@ namespace UnityEngine
 		/// Calls the behaviour's own method of that name, with the value where it takes one; an
 		/// IEnumerator it returns runs as a coroutine. An exception is written out as an error.
 		/// </summary>
-		internal static bool Call(MonoBehaviour b, string methodName, object value, bool noParameters = false)
+		internal static void Call(MonoBehaviour b, string methodName, object value, bool noParameters = false)
 		{
 			var key = (b.GetType(), methodName, noParameters);
 			if (!methods.TryGetValue(key, out MethodInfo method))
@@ -243,7 +243,7 @@ namespace UnityEngine
 			}
 			if (method == null)
 			{
-				return false;
+				return;
 			}
 			try
 			{
@@ -257,7 +257,6 @@ namespace UnityEngine
 			{
 				Report(e is TargetInvocationException thrown ? thrown.InnerException : e);
 			}
-			return true;
 		}
 
 		static void Report(Exception e) => Debug.LogError(e.GetType().Name + ": " + e.Message);

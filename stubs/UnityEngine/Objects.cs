@@ -31,12 +31,11 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 
 		/// <summary>
-		/// Copies a GameObject, or the GameObject of a component, with its children and their
-		/// components, and returns the copy (or the copy's counterpart of the component).
+		/// Copies a GameObject with its children and their components, and returns the copy.
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
 			copy.name = source.name + "(Clone)";
@@ -56,7 +55,7 @@ namespace UnityEngine
 					Host.Wake(behaviour);
 				}
 			}
-			return map[original];
+			return copy;
 		}
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -176,22 +175,17 @@ namespace UnityEngine
 		/// Calls the method of that name on every behaviour of this object, with the value where
 		/// the method takes one; a method that returns IEnumerator starts as a coroutine.
 		/// </summary>
-		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
 			if (activeInHierarchy)
 			{
 				foreach (Component part in components.ToArray())
 				{
 					if (part is MonoBehaviour behaviour && behaviour.enabled && !behaviour.destroyed)
 					{
-						received |= Host.Call(behaviour, methodName, value);
+						Host.Call(behaviour, methodName, value);
 					}
 				}
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}
 		}
 	}
@@ -205,14 +199,9 @@ namespace UnityEngine
 		public string tag => owner.tag;
 		public Collider collider => owner.collider;
 		public Rigidbody rigidbody => owner.rigidbody;
-		public Renderer renderer => owner.renderer;
 		public Light light => owner.light;
 
-		public override string name
-		{
-			get => owner.name;
-			set => owner.name = value;
-		}
+		public override string name => owner.name;
 
 		public Component GetComponent(Type type) => owner.GetComponent(type);
 

@@ -7,15 +7,10 @@ namespace UnityScript.Lang
 	public static class UnityRuntimeServices
 	{
 		/// <summary>
-		/// The enumerator of a for-in loop: that of an enumerable (a Transform lists its children),
-		/// or the enumerator itself.
+		/// The enumerator of a for-in loop over an enumerable (a Transform lists its children).
 		/// </summary>
 		public static IEnumerator GetEnumerator(object collection)
 		{
-			if (collection is IEnumerator enumerator)
-			{
-				return enumerator;
-			}
 			return ((IEnumerable)collection).GetEnumerator();
 		}
 
