@@ -76,6 +76,9 @@ namespace UnityEngine
 		/// <summary>Game time: 0.02 s a frame.</summary>
 		internal static double Now => frame * 0.02;
 
+		/// <summary>Whether game time has reached that moment, allowing for rounding.</summary>
+		internal static bool Reached(double time) => time <= Now + 1e-6;
+
 		class Routine
 		{
 			public MonoBehaviour Owner;
@@ -110,14 +113,14 @@ namespace UnityEngine
 			}
 			foreach (Routine routine in routines.ToArray())
 			{
-				if (routine.Owner.destroyed || routine.Frame < frame && routine.Due <= Now + 1e-6 && routine.Owner.gameObject.activeInHierarchy)
+				if (routine.Owner.destroyed || routine.Frame < frame && Reached(routine.Due) && routine.Owner.gameObject.activeInHierarchy)
 				{
 					Step(routine);
 				}
 			}
 			foreach ((Object target, double due) entry in destroys.ToArray())
 			{
-				if (entry.due <= Now + 1e-6)
+				if (Reached(entry.due))
 				{
 					destroys.Remove(entry);
 					DestroyNow(entry.target);
@@ -301,7 +304,7 @@ namespace UnityEngine
 				invokes.Remove(call);
 				return;
 			}
-			if (call.Due > Now + 1e-6 || !call.Owner.enabled || !call.Owner.gameObject.activeInHierarchy)
+			if (!Reached(call.Due) || !call.Owner.enabled || !call.Owner.gameObject.activeInHierarchy)
 			{
 				return;
 			}

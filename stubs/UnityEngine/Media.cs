@@ -18,7 +18,7 @@ namespace UnityEngine
 		double playingUntil = -1;
 
 		/// <summary>True while what Play() started has time left.</summary>
-		public bool isPlaying => playingUntil > Host.Now + 1e-6;
+		public bool isPlaying => !Host.Reached(playingUntil);
 
 		public void Play()
 		{
@@ -83,7 +83,7 @@ namespace UnityEngine
 		/// <summary>A clip stops once its length has played.</summary>
 		public bool IsPlaying(string name) => playing == name && isPlaying;
 
-		public bool isPlaying => playing != null && startedAt + clips[playing].length > Host.Now + 1e-6;
+		public bool isPlaying => playing != null && !Host.Reached(startedAt + clips[playing].length);
 
 		internal override void CopyState(Component from) => clips = new Dictionary<string, AnimationClip>(((Animation)from).clips);
 	}
