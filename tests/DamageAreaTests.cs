@@ -84,13 +84,18 @@ public class DamageAreaTests : SceneTest
 	[Fact]
 	public void SoundsTheSimulatedEnviromentHitAndTheAreasLifetime()
 	{
-		BM_Damage_Area_System area = Area();
-		area.SimulateEnviromentHit = true;
-		area.SimEnviroment = 1 << 10;
+		// The area hits the wall; the one at x=10 meets nothing.
+		BM_Damage_Area_System area = Area(), miss = Area();
+		miss.transform.position = new Vector3(10, 0, 0);
+		foreach (BM_Damage_Area_System hitscan in new[] { area, miss })
+		{
+			hitscan.SimulateEnviromentHit = true;
+			hitscan.SimEnviroment = 1 << 10;
+			hitscan.HasEviromentHitSounds = true;
+			hitscan.MaxEnviromentHitSounds = 1;
+			hitscan.EnviromentHitSound1 = Clip("Clang");
+		}
 		area.MissSparks = Prefab("Sparks");
-		area.HasEviromentHitSounds = true;
-		area.MaxEnviromentHitSounds = 1;
-		area.EnviromentHitSound1 = Clip("Clang");
 		area.SoundSource = area.gameObject.AddComponent<AudioSource>();
 		area.SpawnSound = Clip("Boom");
 		area.ConstantSound = Clip("Hum", 0.2f);
@@ -99,13 +104,6 @@ public class DamageAreaTests : SceneTest
 		GameObject wall = Make("Wall", 0, 0, 4);
 		wall.layer = 10;
 		Box(wall);
-		BM_Damage_Area_System miss = Area();
-		miss.SimulateEnviromentHit = true;
-		miss.SimEnviroment = 1 << 10;
-		miss.HasEviromentHitSounds = true;
-		miss.MaxEnviromentHitSounds = 1;
-		miss.EnviromentHitSound1 = Clip("Clang");
-		miss.transform.position = new Vector3(10, 0, 0);
 		Host.RunFrame();
 		Assert.Equal(1, Lines("sound: Boom"));
 		Near(new Vector3(0, 0, 3.5f), GameObject.Find("Sparks(Clone)").transform.position);
