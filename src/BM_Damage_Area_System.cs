@@ -138,12 +138,10 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                         UnityEngine.Debug.Log ((((T.transform.name + @" was hit during the Damage Layers' check of ") + gameObject.name) + @"'s Damage Area"));
                     }
                     // Targets only ever holds objects when Multihit is false, so each object is
-                    // handled once per lifetime of this Damage Area. With Multihit true the list
+                    // hit once per lifetime of this Damage Area; one outside the angle or behind an
+                    // obstacle is checked again by later attacks. With Multihit true the list
                     // stays empty and every attack re-checks all overlaps.
                     if (Targets.Contains (T.gameObject) == false) {
-                        if (Multihit == false) {
-                            Targets.Add (T.gameObject);
-                        }
                         UnityEngine.GameObject TargetObj = T.gameObject;
                         UnityEngine.Transform Target = TargetObj.transform;
                         float Distance = UnityEngine.Vector3.Distance (Target.position, AttackOrigin.position);
@@ -306,6 +304,9 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                                 }
                             }
                         }
+                        if (Multihit == false && Angler <= CalcAngle && TargetObj != null) {
+                            Targets.Add (T.gameObject);
+                        }
                     }
                 }
             }
@@ -322,8 +323,10 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
             // The environment hitscan goes straight along the origin's Z axis and stops at Range,
             // independent of the sphere check above.
             if (UnityEngine.Physics.Raycast (AttackOrigin.position, AttackOrigin.forward, out ray, Range, SimEnviroment.value) == true) {
-                obj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate (MissSparks, ray.point, transform.rotation);
-                obj.transform.LookAt (transform);
+                if (MissSparks != null) {
+                    obj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate (MissSparks, ray.point, transform.rotation);
+                    obj.transform.LookAt (transform);
+                }
             if (HasEviromentHitSounds == true) {
                 // Same exclusive-bound selection of up to five environment clips, played at the
                 // hitscan point.

@@ -68,26 +68,33 @@ public class DamageAreaTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(false, 90)]
-	[InlineData(true, 50)]
-	public void AConstantAttackHitsEachObjectOnceUnlessMultihit(bool multihit, float health)
+	[InlineData(false, 90, 90)]
+	[InlineData(true, 50, 80)]
+	public void AConstantAttackHitsEachObjectOnceUnlessMultihit(bool multihit, float health, float laterHealth)
 	{
 		BM_Damage_Area_System area = Area();
 		area.AttackConstantly = true;
 		area.AttackRepeatInterval = 0.2f;
 		area.Multihit = multihit;
 		BM_Health_System target = Target(0, 0, 3);
-		Host.Run(0.9f);
+		// In range but outside the angle until it steps in front of the area.
+		BM_Health_System later = Target(3, 0, 0);
+		Host.Run(0.5f);
+		later.transform.position = new Vector3(0, 1, 3);
+		Host.Run(0.4f);
 		Assert.Equal(health, target.CurrentHealth);
+		Assert.Equal(laterHealth, later.CurrentHealth);
 	}
 
 	[Fact]
 	public void SoundsTheSimulatedEnviromentHitAndTheAreasLifetime()
 	{
-		// The area hits the wall; the one at x=10 meets nothing.
-		BM_Damage_Area_System area = Area(), miss = Area();
+		// The area hits the wall; the one at x=10 meets nothing; the one at x=20 hits a wall
+		// without MissSparks.
+		BM_Damage_Area_System area = Area(), miss = Area(), bare = Area();
 		miss.transform.position = new Vector3(10, 0, 0);
-		foreach (BM_Damage_Area_System hitscan in new[] { area, miss })
+		bare.transform.position = new Vector3(20, 0, 0);
+		foreach (BM_Damage_Area_System hitscan in new[] { area, miss, bare })
 		{
 			hitscan.SimulateEnviromentHit = true;
 			hitscan.SimEnviroment = 1 << 10;
@@ -101,14 +108,18 @@ public class DamageAreaTests : SceneTest
 		area.ConstantSound = Clip("Hum", 0.2f);
 		area.DestroyAfterTime = true;
 		area.DestroyAfter = 1;
-		GameObject wall = Make("Wall", 0, 0, 4);
-		wall.layer = 10;
-		Box(wall);
+		foreach (float x in new[] { 0f, 20f })
+		{
+			GameObject wall = Make("Wall", x, 0, 4);
+			wall.layer = 10;
+			Box(wall);
+		}
 		Host.RunFrame();
 		Assert.Equal(1, Lines("sound: Boom"));
 		Near(new Vector3(0, 0, 3.5f), GameObject.Find("Sparks(Clone)").transform.position);
-		Assert.Equal(1, Lines("sound: Clang"));
+		Assert.Equal(2, Lines("sound: Clang"));
 		Assert.Equal(1, Lines("sound: Clang at (0, 0, 3.5)"));
+		Assert.Equal(1, Lines("sound: Clang at (20, 0, 3.5)"));
 		Host.Run(0.98f);
 		Assert.True(area != null);
 		Assert.Equal(5, Lines("sound: Hum"));
