@@ -308,7 +308,7 @@ public class BM_Health_System : MonoBehaviour
 				if(SpawnOnHurt != null) {Instantiate(SpawnOnHurt, transform.position, transform.rotation);}
 				
 
-				if (MaxHitAnimations >= 1) 
+				if (MaxHitAnimations >= 1 && AnimationsObject != null) 
 				{
 					
 					// Rewinding first restarts the hit clip when hits land in quick succession,
@@ -331,7 +331,7 @@ public class BM_Health_System : MonoBehaviour
 				
 				
 
-				if (MaxHurtSounds >= 1) 
+				if (MaxHurtSounds >= 1 && SoundSource != null) 
 				{
 					
 					// Same rule as the hit animation roll: 0 to MaxHurtSounds-1. Counts above 5
@@ -350,7 +350,7 @@ public class BM_Health_System : MonoBehaviour
 			if (CurrentHealth > TempHealth) 
 			{
 				
-				if (MaxHealSounds >= 1) 
+				if (MaxHealSounds >= 1 && SoundSource != null) 
 				{
 					
 					// Rolls 0 to MaxHealSounds-1; counts above 5 sometimes play nothing.
@@ -383,7 +383,7 @@ public class BM_Health_System : MonoBehaviour
 	{
 		int VariedSounds = Random.Range (0, MaxDeathSounds);
 		
-		if(VariedSounds == 0 && SoundSource != null && MaxAnimationsObjects > 0) 
+		if(VariedSounds == 0 && SoundSource != null && MaxDeathSounds > 0) 
 		{
 			// PlayClipAtPoint plays the clip from its own temporary object, so the death sound
 			// keeps playing even if this object or SoundSource is destroyed. Stop cuts off any
@@ -391,22 +391,22 @@ public class BM_Health_System : MonoBehaviour
 			SoundSource.Stop ();	AudioSource.PlayClipAtPoint (DeathSound1, SoundSource.transform.position);
 		}
 		
-		if(VariedSounds == 1) 
+		if(VariedSounds == 1 && SoundSource != null) 
 		{
 			SoundSource.Stop ();	AudioSource.PlayClipAtPoint (DeathSound2, SoundSource.transform.position);
 		}
 		
-		if(VariedSounds == 2) 
+		if(VariedSounds == 2 && SoundSource != null) 
 		{
 			SoundSource.Stop ();	AudioSource.PlayClipAtPoint (DeathSound3, SoundSource.transform.position);
 		}
 		
-		if(VariedSounds == 3) 
+		if(VariedSounds == 3 && SoundSource != null) 
 		{
 			SoundSource.Stop ();	AudioSource.PlayClipAtPoint (DeathSound4, SoundSource.transform.position);
 		}
 		
-		if(VariedSounds == 4) 
+		if(VariedSounds == 4 && SoundSource != null) 
 		{
 			SoundSource.Stop ();	AudioSource.PlayClipAtPoint (DeathSound5, SoundSource.transform.position);
 		}

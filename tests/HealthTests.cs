@@ -109,4 +109,29 @@ public class HealthTests : SceneTest
 		Assert.Equal(1, receiver.Deaths);
 		Assert.Equal(1, Count("Corpse(Clone)"));
 	}
+
+	[Fact]
+	public void AMissingAnimationOrSoundSourceSkipsOnlyItsOwnSteps()
+	{
+		BM_Health_System unanimated = Target();
+		unanimated.AnimationsObject = null;
+		GameObject corpse = Prefab("Corpse");
+		var silent = new BM_Health_System[5];
+		for (int i = 0; i < silent.Length; i++)
+		{
+			silent[i] = Target(10 + 2 * i);
+			silent[i].SoundSource = null;
+			silent[i].MaxDeathSounds = 5;
+			silent[i].ObjectToSpawnOnDeath1 = corpse;
+		}
+		Host.RunFrame();
+		Damage(unanimated, 20);
+		foreach (BM_Health_System health in silent)
+		{
+			Damage(health, 150);
+		}
+		Host.RunFrame();
+		Assert.Equal(1, Lines("sound: Hurt"));
+		Assert.Equal(silent.Length, Count("Corpse(Clone)"));
+	}
 }
