@@ -320,7 +320,9 @@ public class BM_ProjectileSystem : MonoBehaviour
 			// projectile apart from its new parent.
 			Destroy(myRigidbody);
 			transform.SetParent(Col.transform, true);
-			DestroyTheScript();
+			// With DestroyOnHit the script stays until the projectile goes, so its delayed destroy
+			// below still runs.
+			if (!DestroyOnHit) DestroyTheScript();
 			this.collider.enabled = false;
 		}
 		// With DoNotStickToTarget set, a target hit destroys the projectile at once, whatever
@@ -387,7 +389,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 				myRigidbody.velocity = Vector3.zero;
 			}
 			Destroy(myRigidbody);
-			DestroyTheScript();
+			if (!DestroyOnHit) DestroyTheScript();
 			transform.SetParent(Col.transform, true);
 			this.collider.enabled = false;
 		}

@@ -140,17 +140,21 @@ public class ProjectileTests : SceneTest
 		BM_Health_System target = Target(0, 0, 5);
 		BM_ProjectileSystem arrow = Projectile(20);
 		arrow.StickToHitObject = true;
+		arrow.DestroyDelayAfterHit = 1;
+		GameObject shot = arrow.gameObject;
 		Host.Run(1);
 		Assert.Equal(target.transform, arrow.transform.parent);
 		Assert.False(arrow.collider.enabled);
 		Assert.True(arrow.rigidbody == null);
+		Host.Run(0.5f);
+		Assert.True(shot == null);
 
 		Host.Reset();
 		target = Target(0, 0, 5);
 		arrow = Projectile(20);
 		arrow.StickToHitObject = true;
 		arrow.DoNotStickToTarget = true;
-		GameObject shot = arrow.gameObject;
+		shot = arrow.gameObject;
 		Host.Run(0.3f);
 		Assert.True(shot == null);
 		Assert.Equal(90, target.CurrentHealth);
@@ -160,8 +164,12 @@ public class ProjectileTests : SceneTest
 		arrow = Projectile(20);
 		arrow.StickToHitObject = true;
 		arrow.DoNotStickToTarget = true;
+		arrow.DestroyDelayAfterHit = 1;
+		shot = arrow.gameObject;
 		Host.Run(1);
 		Assert.Equal(wall.transform, arrow.transform.parent);
+		Host.Run(1);
+		Assert.True(shot == null);
 
 		Host.Reset();
 		Wall();
