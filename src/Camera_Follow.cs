@@ -27,9 +27,9 @@ public class Camera_Follow : MonoBehaviour
 			Main_Cam.transform.position = Vector3.Lerp (Main_Cam.transform.position, TargetPos, Time.deltaTime * Smoothing);
 			Main_Cam.transform.LookAt (Follow);
 			Vector3 p = Main_Cam.transform.rotation.eulerAngles;
-			// Pitch is forced to 90 after LookAt, so the clamps below see x = 90 every frame and
-			// set it back to 20.
-			p.x = 90;
+			// The DebugUp view looks straight down; otherwise LookAt's pitch stays, clamped below.
+			if (DebugUp)
+				p.x = 90;
 			Main_Cam.transform.rotation = Quaternion.Euler (p);
 			//main camera is not allowed to enter the ground 
 			if (!DebugUp) {

@@ -9,14 +9,19 @@ public class DEMO_LightFade : MonoBehaviour
 	private Light L;
 	public virtual void  Start ()
 	{
-		// Throws if no WeaponHolder exists at start.
-		P = GameObject.Find ("WeaponHolder").transform;
+		// Without a WeaponHolder at start, Update keeps looking for one.
+		GameObject Holder = GameObject.Find ("WeaponHolder");
+		if (Holder != null)
+			P = Holder.transform;
 		L = (Light)GetComponent (typeof(Light));
 	}
 	public virtual void  Update ()
 	{
-		if (P == null)
-			P = GameObject.Find ("WeaponHolder").transform;
+		if (P == null) {
+			GameObject Holder = GameObject.Find ("WeaponHolder");
+			if (Holder != null)
+				P = Holder.transform;
+		}
 		if (P != null) {
 			//gets the distance between the lightsource and the player
 			D = Vector3.Distance (P.position, transform.position);

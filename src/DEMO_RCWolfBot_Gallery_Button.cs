@@ -20,7 +20,8 @@ public class DEMO_RCWolfBot_Gallery_Button : MonoBehaviour
 	public virtual void  Update ()
 	{
 		bool inside = true;
-		if ((Input.GetButtonDown ("Use")) && (PlayerInTrigger == inside)) {
+		// A player destroyed inside the trigger sends no exit, so the flag alone is not enough.
+		if ((Input.GetButtonDown ("Use")) && (PlayerInTrigger == inside) && (Player != null)) {
 			//spawn the weapon above the player and remove the player
 			GameObject clone = (GameObject)Instantiate (Weapon, new Vector3 (Player.transform.position.x, Player.transform.position.y + 3, Player.transform.position.z), Player.transform.rotation);
 			Destroy (Player);

@@ -40,6 +40,10 @@ public class Demo_GalleryButton_Script : MonoBehaviour
 		bool flag = true;
 		if (Input.GetButtonDown("Use") && PlayerInTrigger == flag)
 		{
+			if (WeaponHolder == null)
+			{
+				FindWeaponHolder();
+			}
 			// Removes the previously given weapon by name. Only the first "Weps" found is
 			// destroyed, so the new container must take the same name.
 			UnityEngine.Object.Destroy(GameObject.Find("Weps"));
@@ -57,8 +61,8 @@ public class Demo_GalleryButton_Script : MonoBehaviour
 
 	public virtual void FindWeaponHolder()
 	{
-		// Cached once at Start. Rigs spawned later by the set switch are not found again, so the
-		// reference can point at a destroyed holder and throw on the next Use.
+		// Cached at Start, and found again on Use once the cached holder is gone, as when a rig
+		// is spawned later by the menu or the set switch.
 		WeaponHolder = GameObject.Find("WeaponHolder");
 	}
 

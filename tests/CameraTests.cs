@@ -17,7 +17,7 @@ public class CameraTests : SceneTest
 	}
 
 	[Fact]
-	public void TheCameraEasesBehindAndAboveWithItsPitchHeldAt20()
+	public void TheCameraEasesBehindAndAboveAndLooksAtThePlayerPitchedAtMost20()
 	{
 		Camera_Follow follow = Follow(5);
 		Host.RunFrame();
@@ -25,6 +25,10 @@ public class CameraTests : SceneTest
 		Host.Run(2);
 		Near(new Vector3(0, 2, -5), follow.Main_Cam.position);
 		Near(new Vector3(20, 0, 0), follow.Main_Cam.rotation.eulerAngles, 0.01f);
+		follow.High = 1;
+		Host.Run(2);
+		// atan(1 / 5) in degrees, under the clamp.
+		Near(new Vector3(11.31f, 0, 0), follow.Main_Cam.rotation.eulerAngles, 0.01f);
 	}
 
 	[Fact]

@@ -45,12 +45,14 @@ public class EffectTests : SceneTest
 	[Fact]
 	public void ALampIsLitOnlyWithin50OfTheWeaponHolder()
 	{
-		GameObject holder = Make("WeaponHolder");
 		GameObject lamp = Make("Lamp", 0, 0, 40);
 		lamp.AddComponent<Light>().enabled = false;
 		lamp.AddComponent<DEMO_LightFade>();
 		Host.RunFrame();
+		GameObject holder = Make("WeaponHolder");
+		Host.RunFrame();
 		Assert.True(lamp.light.enabled);
+		Assert.Equal(0, Lines("error"));
 		holder.transform.position = new Vector3(0, 0, -20);
 		Host.RunFrame();
 		Assert.False(lamp.light.enabled);

@@ -88,6 +88,14 @@ public class LevelTests : SceneTest
 		Host.Press("Use");
 		Host.RunFrame();
 		Assert.True(weps != null);
+		// A rig spawned later brings a new holder.
+		Object.Destroy(holder);
+		holder = Make("WeaponHolder", 20, 2, 0);
+		player.transform.position = new Vector3(10, 0, 0);
+		Host.Run(0.04f);
+		Host.Press("Use");
+		Host.RunFrame();
+		Assert.Equal("Weps", Assert.Single(holder.transform.Cast<Transform>()).name);
 	}
 
 	[Fact]
