@@ -125,7 +125,6 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
     /// optional environment hitscan.
     /// </summary>
     public virtual void  Attack (){
-        bool True = true;
         // Only colliders on DamageLayers within Range of the origin are considered. The angle and
         // obstacle tests below then narrow this set further.
         AllTargets = UnityEngine.Physics.OverlapSphere (AttackOrigin.position, Range, DamageLayers.value);
@@ -135,7 +134,7 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                 var T = TargetList[i];
                 {
                     if (DebugShowHit == true) {
-                        UnityEngine.Debug.Log ((((T.transform.name + @" was hit during the Damage Layers' check of ") + gameObject.name) + @"'s Damage Area"));
+                        UnityEngine.Debug.Log (T.transform.name + @" was hit during the Damage Layers' check of " + gameObject.name + @"'s Damage Area");
                     }
                     // Targets only ever holds objects when Multihit is false, so each object is
                     // hit once per lifetime of this Damage Area; one outside the angle or behind an
@@ -157,7 +156,7 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                         // SimCheck.point is where the ray enters that collider. The hit sounds
                         // below play at that point. SimCheck stays default if the ray misses the
                         // collider.
-                        bool True2 = TargetObj.collider.Raycast (SimRay, out SimCheck, UnityEngine.Mathf.Infinity);
+                        TargetObj.collider.Raycast (SimRay, out SimCheck, UnityEngine.Mathf.Infinity);
                         if (PerformObstacleCheck == true) {
                             UnityEngine.RaycastHit SimCheck2 = default(UnityEngine.RaycastHit);
                             // The target survives only if the first collider on
@@ -166,7 +165,7 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                             // hits nothing at all, the target is kept.
                             if (UnityEngine.Physics.Raycast (AttackOrigin.position, SimDir, out SimCheck2, UnityEngine.Mathf.Infinity, ObstacleCheckLayers.value) == true) {
                                 if (DebugShowHit == true) {
-                                    UnityEngine.Debug.Log ((((((@"During the Obstacle Check of " + gameObject.name) + @", an object called ") + SimCheck2.transform.name) + @" was the first thing on this Damage Area's way.")));
+                                    UnityEngine.Debug.Log (@"During the Obstacle Check of " + gameObject.name + @", an object called " + SimCheck2.transform.name + @" was the first thing on this Damage Area's way.");
                                 }
                                 // This compares GameObjects, so a hit on a separate child object
                                 // of the target counts as an obstacle and drops the target.
@@ -188,9 +187,9 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                                     // method be hit without an error.
                                     TargetObj.SendMessage (@"ApplyDamage", DamagePack, UnityEngine.SendMessageOptions.DontRequireReceiver);
                                     if (DebugShowHit == true) {
-                                        UnityEngine.Debug.Log ((((((((((((Damage + @" Damage points of type ") + DamageType) + @" were sent to the object ") + TargetObj.gameObject.name) + @" after all checks. It was ") + Angler) + @" degrees away from ") + gameObject.name) + @" Z axis (blue, front)."))));
+                                        UnityEngine.Debug.Log (Damage + @" Damage points of type " + DamageType + @" were sent to the object " + TargetObj.gameObject.name + @" after all checks. It was " + Angler + @" degrees away from " + gameObject.name + @" Z axis (blue, front).");
                                     }
-                                    if (AppliesForce == True) {
+                                    if (AppliesForce == true) {
                                         if (TargetObj.rigidbody != null) {
                                             // SimDir is not normalized, so the impulse grows with
                                             // distance. With Force 10, a target 2 units away gets
@@ -255,9 +254,9 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                                     DamagePack = new UnityEngine.Vector2 (Damage, DamageType);
                                     TargetObj.SendMessage (@"ApplyDamage", DamagePack, UnityEngine.SendMessageOptions.DontRequireReceiver);
                                     if (DebugShowHit == true) {
-                                        UnityEngine.Debug.Log ((((((((((((Damage + @" Damage points of type ") + DamageType) + @" were sent to the object ") + TargetObj.gameObject.name) + @" after all checks. It was ") + Angler) + @" degrees away from ") + gameObject.name) + @" Z axis (blue, front)."))));
+                                        UnityEngine.Debug.Log (Damage + @" Damage points of type " + DamageType + @" were sent to the object " + TargetObj.gameObject.name + @" after all checks. It was " + Angler + @" degrees away from " + gameObject.name + @" Z axis (blue, front).");
                                     }
-                                    if (AppliesForce == True) {
+                                    if (AppliesForce == true) {
                                         if (TargetObj.rigidbody != null) {
                                             TargetObj.rigidbody.AddForce ((SimDir * Force), UnityEngine.ForceMode.Impulse);
                                         }
