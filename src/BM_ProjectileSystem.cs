@@ -110,7 +110,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		if ((this.rigidbody == null)) 
+		if (this.rigidbody == null) 
 		{
 			Debug.LogError("Excuse me, but a Rigidbody component is required for the BM Projectile System to work. Please attach a Rigidbody and set it to not using Gravity and to be not kinematic for the best effect.");
 		}
@@ -186,10 +186,9 @@ public class BM_ProjectileSystem : MonoBehaviour
 	}
 	public virtual void FixedUpdate()
 	{
-		bool Opened	=	true;
 		if (!SomethingWasHit) 
 		{
-			if (ApplyGravity && !this.rigidbody.isKinematic && GravityOpen == Opened) 
+			if (ApplyGravity && !this.rigidbody.isKinematic && GravityOpen) 
 			{
 				// Gravity is subtracted from velocity by hand only after GravityDelay has opened
 				// it; a kinematic body ignores velocity, so it is skipped.
@@ -215,14 +214,14 @@ public class BM_ProjectileSystem : MonoBehaviour
 					myRigidbody.position = hitInfo.point - movement / movementMagnitude * partialExtent;
 				}
 			}
-			if (FaceMoveDirection == Opened) 
+			if (FaceMoveDirection) 
 			{
 				// Velocity is taken from the position change rather than the Rigidbody, because
 				// Translate moves the object without setting velocity.
 				Vector3 currentVelocity	=	this.rigidbody.position - previousPosition;
 				// LookRotation needs a non-zero direction, so a tick with no movement keeps the
 				// old rotation.
-				if ((currentVelocity != Vector3.zero)) 
+				if (currentVelocity != Vector3.zero) 
 				{
 					transform.rotation = Quaternion.LookRotation(currentVelocity);
 				}
@@ -234,8 +233,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter( Collider hit )
 	{
-		bool Opened	=	true;
-		if (DebugShowHit == Opened) 
+		if (DebugShowHit) 
 		{
 			Debug.Log("DEBUG: Projectile named " + transform.name + " just hit an object named " + hit.transform.name + ".");
 		}
@@ -253,7 +251,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 			}
 			Target = hit.collider.gameObject;
 			StartCoroutine(TargetHit());
-			if ((DestroyObjectOnHit != null)) 
+			if (DestroyObjectOnHit != null) 
 			{
 				Destroy(DestroyObjectOnHit, ObjectDestroyDelay);
 			}
@@ -267,7 +265,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 			}
 			Target = hit.collider.gameObject;
 			StartCoroutine(WallHit());
-			if ((DestroyObjectOnHit != null)) 
+			if (DestroyObjectOnHit != null) 
 			{
 				Destroy(DestroyObjectOnHit, ObjectDestroyDelay);
 			}
@@ -275,7 +273,6 @@ public class BM_ProjectileSystem : MonoBehaviour
 	}
 	public virtual IEnumerator TargetHit()
 	{
-		bool Opened	=	true;
 		// Damage and type travel as one Vector2 because SendMessage passes a single argument; x is
 		// the damage and y the type.
 		Vector2 DamagePack	=	new Vector2(Damage, DamageType);
@@ -284,7 +281,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 			// Any receiver named ApplyDamage is called; with DontRequireReceiver a target without
 			// one is silently skipped.
 			Target.SendMessage("ApplyDamage", DamagePack, SendMessageOptions.DontRequireReceiver);
-			if (DebugShowHit == Opened) 
+			if (DebugShowHit) 
 			{
 				Debug.Log("DEBUG: Projectile named " + transform.name + " just sent " + Damage + " Damage Points of type " + DamageType + " to Target named " + Target.transform.name);
 			}
@@ -295,8 +292,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 		}
 		if (SpawnBlood) 
 		{
-			GameObject cloneBlood	=	null;
-			cloneBlood = (GameObject)Instantiate(BloodSplat, this.transform.position, this.transform.rotation);
+			GameObject cloneBlood	=	(GameObject)Instantiate(BloodSplat, this.transform.position, this.transform.rotation);
 			// The splat is moved 0.7 units along the projectile's forward, then turned back to
 			// face the projectile.
 			cloneBlood.transform.Translate(Vector3.forward * 0.7f);
@@ -306,7 +302,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 		{
 			AudioSource.PlayClipAtPoint(TargetHitSound, this.transform.position);
 		}
-		if (ApplyForce == Opened && Col.rigidbody != null) 
+		if (ApplyForce && Col.rigidbody != null) 
 		{
 			Col.rigidbody.AddForce(this.transform.forward.normalized * Force, ForceMode.Impulse);
 		}
@@ -327,7 +323,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 		}
 		// With DoNotStickToTarget set, a target hit destroys the projectile at once, whatever
 		// DestroyOnHit says.
-		if (DoNotStickToTarget == Opened) 
+		if (DoNotStickToTarget) 
 		{
 			Destroy(this.gameObject);
 		}
@@ -347,12 +343,11 @@ public class BM_ProjectileSystem : MonoBehaviour
 	}
 	public virtual IEnumerator WallHit()
 	{
-		bool Opened	=	true;
 		Vector2 DamagePack	=	new Vector2(Damage, DamageType);
 		if (DealsDamage) 
 		{
 			Target.SendMessage("ApplyDamage", DamagePack, SendMessageOptions.DontRequireReceiver);
-			if (DebugShowHit == Opened) 
+			if (DebugShowHit) 
 			{
 				Debug.Log("DEBUG: Projectile named " + transform.name + " just sent " + Damage + " Damage Points of type " + DamageType + " to Target named " + Target.transform.name);
 			}
@@ -363,13 +358,12 @@ public class BM_ProjectileSystem : MonoBehaviour
 		}
 		if (SpawnSparks) 
 		{
-			GameObject cloneSparks	=	null;
 			RaycastHit SparkCheckHit	=	new RaycastHit();
 			// The spark point comes from a fresh forward ray on HitAgainst, so if nothing lies
 			// ahead along forward no sparks spawn.
-			if (Physics.Raycast(this.transform.position, this.transform.forward, out SparkCheckHit, Mathf.Infinity, (int)HitAgainst)) 
+			if (Physics.Raycast(this.transform.position, this.transform.forward, out SparkCheckHit, Mathf.Infinity, HitAgainst.value)) 
 			{
-				cloneSparks = (GameObject)Instantiate(Sparks, SparkCheckHit.point, this.transform.rotation);
+				GameObject cloneSparks	=	(GameObject)Instantiate(Sparks, SparkCheckHit.point, this.transform.rotation);
 				cloneSparks.transform.Translate(Vector3.forward * 0.1f);
 				cloneSparks.transform.LookAt(this.transform);
 			}
@@ -378,7 +372,7 @@ public class BM_ProjectileSystem : MonoBehaviour
 		{
 			AudioSource.PlayClipAtPoint(EnviromentHitSound, this.transform.position);
 		}
-		if (ApplyForce == Opened && Col.rigidbody != null) 
+		if (ApplyForce && Col.rigidbody != null) 
 		{
 			Col.rigidbody.AddForce(this.transform.forward.normalized * Force, ForceMode.Impulse);
 		}
