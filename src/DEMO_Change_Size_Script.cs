@@ -15,7 +15,6 @@ public class DEMO_Change_Size_Script : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		bool reached = true;
 		// Once the scale's squared length reaches MaxS's, Otherway latches and never resets.
 		if (!(transform.localScale.sqrMagnitude < MaxS.sqrMagnitude) && !Otherway)
 			Otherway = true;
@@ -23,7 +22,7 @@ public class DEMO_Change_Size_Script : MonoBehaviour
 		if (!Otherway)
 			transform.localScale = transform.localScale + new Vector3 (factor, factor, factor) * Time.deltaTime;
 		// The object never shrinks back; reaching the max size destroys it on the same frame.
-		if (Otherway == reached)
+		if (Otherway)
 			Destroy (gameObject);
 	}
 }

@@ -19,11 +19,10 @@ public class DEMO_RCWolfBot_Gallery_Button : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		bool inside = true;
 		// A player destroyed inside the trigger sends no exit, so the flag alone is not enough.
-		if ((Input.GetButtonDown ("Use")) && (PlayerInTrigger == inside) && (Player != null)) {
+		if (Input.GetButtonDown ("Use") && PlayerInTrigger && Player != null) {
 			//spawn the weapon above the player and remove the player
-			GameObject clone = (GameObject)Instantiate (Weapon, new Vector3 (Player.transform.position.x, Player.transform.position.y + 3, Player.transform.position.z), Player.transform.rotation);
+			Instantiate (Weapon, new Vector3 (Player.transform.position.x, Player.transform.position.y + 3, Player.transform.position.z), Player.transform.rotation);
 			Destroy (Player);
 		}
 	}

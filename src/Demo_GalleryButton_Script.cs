@@ -37,8 +37,7 @@ public class Demo_GalleryButton_Script : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (Input.GetButtonDown("Use") && PlayerInTrigger == flag)
+		if (Input.GetButtonDown("Use") && PlayerInTrigger)
 		{
 			if (WeaponHolder == null)
 			{
@@ -47,15 +46,15 @@ public class Demo_GalleryButton_Script : MonoBehaviour
 			// Removes the previously given weapon by name. Only the first "Weps" found is
 			// destroyed, so the new container must take the same name.
 			UnityEngine.Object.Destroy(GameObject.Find("Weps"));
-			GameObject gameObject = new GameObject();
-			gameObject.name = "Weps";
+			GameObject weps = new GameObject();
+			weps.name = "Weps";
 			// Parenting first and then copying the world pose gives the container a zero local
 			// offset under the holder.
-			gameObject.transform.parent = WeaponHolder.transform;
-			gameObject.transform.position = WeaponHolder.transform.position;
-			gameObject.transform.rotation = WeaponHolder.transform.rotation;
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Weapon, gameObject.transform.position, gameObject.transform.rotation);
-			gameObject2.transform.parent = gameObject.transform;
+			weps.transform.parent = WeaponHolder.transform;
+			weps.transform.position = WeaponHolder.transform.position;
+			weps.transform.rotation = WeaponHolder.transform.rotation;
+			GameObject clone = (GameObject)UnityEngine.Object.Instantiate(Weapon, weps.transform.position, weps.transform.rotation);
+			clone.transform.parent = weps.transform;
 		}
 	}
 
