@@ -35,14 +35,14 @@ public class Camera_Follow : MonoBehaviour
 			if (!DebugUp) {
 				// Unity reports euler x in 0..360, so a pitch of -5 reads as 355 and hits this
 				// clamp instead of the lower one.
-				if ((Main_Cam.transform.rotation.eulerAngles.x) > 20) {
+				if (Main_Cam.transform.rotation.eulerAngles.x > 20) {
 					Quaternion upper = Main_Cam.transform.rotation;
 					Vector3 upperAngles = upper.eulerAngles;
 					upperAngles.x = 20;
 					upper.eulerAngles = upperAngles;
 					Main_Cam.transform.rotation = upper;
 				}
-				if ((Main_Cam.transform.rotation.eulerAngles.x) < -5) {
+				if (Main_Cam.transform.rotation.eulerAngles.x < -5) {
 					Quaternion lower = Main_Cam.transform.rotation;
 					Vector3 lowerAngles = lower.eulerAngles;
 					lowerAngles.x = -5;

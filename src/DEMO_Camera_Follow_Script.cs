@@ -32,9 +32,8 @@ public class DEMO_Camera_Follow_Script : MonoBehaviour
 					// Only these three named materials are faded to 20% alpha while the view is
 					// blocked.
 					if ((hitMaterials [i].name == "Jeremy_Sheeth (Instance)") || (hitMaterials [i].name == "Jeremy_Sheeth_1 (Instance)") || (hitMaterials [i].name == "Jeremy_Sheeth_2 (Instance)")) {
-						float alpha = 0.2f;
 						Color faded = hitMaterials [i].color;
-						faded.a = alpha;
+						faded.a = 0.2f;
 						hitMaterials [i].color = faded;
 					}
 				}
@@ -48,9 +47,8 @@ public class DEMO_Camera_Follow_Script : MonoBehaviour
 			Material[] materials = PlayerMat.renderer.materials;
 			for (int j = 0, total = materials.Length; j < total; j++) {
 				if ((materials [j].name == "Jeremy_Sheeth (Instance)") || (materials [j].name == "Jeremy_Sheeth_1 (Instance)") || (materials [j].name == "Jeremy_Sheeth_2 (Instance)")) {
-					int opaque = 1;
 					Color restored = materials [j].color;
-					restored.a = opaque;
+					restored.a = 1;
 					materials [j].color = restored;
 				}
 			}
