@@ -326,36 +326,36 @@ public class BM_Damage_Area_System : UnityEngine.MonoBehaviour
                     obj = (UnityEngine.GameObject) UnityEngine.Object.Instantiate (MissSparks, ray.point, transform.rotation);
                     obj.transform.LookAt (transform);
                 }
-            if (HasEviromentHitSounds == true) {
-                // Same exclusive-bound selection of up to five environment clips, played at the
-                // hitscan point.
-                int MSound = UnityEngine.Random.Range (0, MaxEnviromentHitSounds);
-                if (MSound == 0) {
-                    if (EnviromentHitSound1 != null) {
-                        UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound1, ray.point);
+                if (HasEviromentHitSounds == true) {
+                    // Same exclusive-bound selection of up to five environment clips, played at the
+                    // hitscan point.
+                    int MSound = UnityEngine.Random.Range (0, MaxEnviromentHitSounds);
+                    if (MSound == 0) {
+                        if (EnviromentHitSound1 != null) {
+                            UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound1, ray.point);
+                        }
+                    }
+                    if (MSound == 1) {
+                        if (EnviromentHitSound2 != null) {
+                            UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound2, ray.point);
+                        }
+                    }
+                    if (MSound == 2) {
+                        if (EnviromentHitSound3 != null) {
+                            UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound3, ray.point);
+                        }
+                    }
+                    if (MSound == 3) {
+                        if (EnviromentHitSound4 != null) {
+                            UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound4, ray.point);
+                        }
+                    }
+                    if (MSound == 4) {
+                        if (EnviromentHitSound5 != null) {
+                            UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound5, ray.point);
+                        }
                     }
                 }
-                if (MSound == 1) {
-                    if (EnviromentHitSound2 != null) {
-                        UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound2, ray.point);
-                    }
-                }
-                if (MSound == 2) {
-                    if (EnviromentHitSound3 != null) {
-                        UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound3, ray.point);
-                    }
-                }
-                if (MSound == 3) {
-                    if (EnviromentHitSound4 != null) {
-                        UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound4, ray.point);
-                    }
-                }
-                if (MSound == 4) {
-                    if (EnviromentHitSound5 != null) {
-                        UnityEngine.AudioSource.PlayClipAtPoint (EnviromentHitSound5, ray.point);
-                    }
-                }
-            }
             }
         }
     }
